@@ -35,18 +35,18 @@ public class testManager : MonoBehaviour
                 while (!test)
                 {
                     zeljenaKarta = Random.Range(0, cards.Count);
-                    test = cards[zeljenaKarta].GetComponent<test>().initialized == false ? true : false;
+                    test = cards[zeljenaKarta].GetComponent<Kartice>().initialized == false ? true : false;
                 }
 
-                cards[zeljenaKarta].GetComponent<test>().cardValue = j;
-                cards[zeljenaKarta].GetComponent<test>().initialized = true;
+                cards[zeljenaKarta].GetComponent<Kartice>().cardValue = j;
+                cards[zeljenaKarta].GetComponent<Kartice>().initialized = true;
             }
         }
 
         foreach (GameObject cardInScene in cards)
         {
-            cardInScene.GetComponent<test>()._cardBack = getCardBack();
-            cardInScene.GetComponent<test>()._cardFace = getCardFace(cardInScene.GetComponent<test>().cardValue);
+            cardInScene.GetComponent<Kartice>()._cardBack = getCardBack();
+            cardInScene.GetComponent<Kartice>()._cardFace = getCardFace(cardInScene.GetComponent<Kartice>().cardValue);
             cardInScene.GetComponent<UnityEngine.UI.Image>().sprite = getCardBack();
         }
 
@@ -81,13 +81,13 @@ public class testManager : MonoBehaviour
         List<int> prvaIDruga = new List<int>();
         for (int i = 0; i < cards.Count; i++)
         {
-            if (cards[i].GetComponent<test>().state == 1)
+            if (cards[i].GetComponent<Kartice>().state == 1)
             {
                 prvaIDruga.Add(i);
 
                 // Znaci da su obe karte fleipane i treba da one opet ne daju da krecu da svi ne mogu da se flipnu, i da znaci nebi se svi flipnuli
 
-                cards[i].GetComponent<test>().smes_da_kliknes = false;
+                cards[i].GetComponent<Kartice>().smes_da_kliknes = false;
             }
         }
         // Compares only when exactly two cards are face-up.
@@ -99,30 +99,30 @@ public class testManager : MonoBehaviour
 
     void cardComparison(List<int> c)
     {
-        test.DO_NOT = true;
+        Kartice.DO_NOT = true;
         int lalala = 0;
-        if (cards[c[0]].GetComponent<test>().cardValue == cards[c[1]].GetComponent<test>().cardValue)
+        if (cards[c[0]].GetComponent<Kartice>().cardValue == cards[c[1]].GetComponent<Kartice>().cardValue)
         {
             lalala = 2;
             _matches--;
-            test.DO_NOT = false;
+            Kartice.DO_NOT = false;
             for (int i = 0; i < 2; i++)
             {
-                cards[c[i]].GetComponent<test>().Invoke("skloniSe", 1.2f);
+                cards[c[i]].GetComponent<Kartice>().Invoke("skloniSe", 1.2f);
             }
         }
         else
         {
             for (int i = 0; i < 2; i++)
             {
-                cards[c[i]].GetComponent<test>().Invoke("vratise", 1.2f);
+                cards[c[i]].GetComponent<Kartice>().Invoke("vratise", 1.2f);
             }
         }
         for (int i = 0; i < c.Count; i++)
         {
             // A match sets state 2 and a mismatch sets 0, so neither card counts as face-up on
             // later checks.
-            cards[c[i]].GetComponent<test>().state = lalala;
+            cards[c[i]].GetComponent<Kartice>().state = lalala;
         }
     }
 }
