@@ -29,6 +29,7 @@ for (string line; (line = Console.ReadLine()) != null;)
             case "set": PlayerPrefs.SetInt(words[1], int.Parse(words[2])); break;
             case "press": Scenes.Press(words[1], words.Skip(2).Select(int.Parse).ToArray()); break;
             case "tap": Scenes.Tap(int.Parse(words[1])); break;
+            case "click": Scenes.Tap(int.Parse(words[1]), 0); break;
             case "key": Engine.KeyDown(Enum.Parse<KeyCode>(words[1])); break;
             case "wait": seconds = double.Parse(words[1]); break;
             default: Console.WriteLine("unknown command: " + words[0]); continue;

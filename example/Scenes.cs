@@ -33,7 +33,7 @@ public static class Scenes
         "Level failed" => () => Script<Level_failed>(),
         "Time complete" => () => Script<EHNComplete>(),
         "Time failed" => () => Script<ENHFailed>(),
-        _ when Regex.IsMatch(name, @"^Play (Time )?\d+$") => () => Board(4),
+        _ when Regex.IsMatch(name, @"^Play (Time \d+|[1-9])$") => () => Board(4),
         _ => null
     };
 
@@ -102,12 +102,12 @@ public static class Scenes
             click.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args.Cast<object>().ToArray(), null);
     }
 
-    // A finger lifted from card n: one touch and mouse button 0 released, and the card's KLIK.
-    public static void Tap(int n)
+    // A finger (one touch) or the mouse (none) lifted from card n: mouse button 0 released, and the card's KLIK.
+    public static void Tap(int n, int touches = 1)
     {
         var card = GameObject.Find("testManager")?.GetComponent<testManager>().cards[n].GetComponent<Kartice>()
             ?? throw new ArgumentException("no board here");
-        Engine.Tap();
+        Engine.Tap(touches);
         card.KLIK();
     }
 }

@@ -60,7 +60,7 @@ public class Kartice : MonoBehaviour
     public void KLIK(){
         
 	        // ovaj Uslov provjerava da li je igrac mozda futtao jos jednu karticu dok je jedna veceta
-		if( DO_NOT == false && Input.touchCount == 1)
+		if( DO_NOT == false && smes_da_kliknes && Input.touchCount <= 1)
 		{
             if (this.ukljucenZvuk == 1)
             {

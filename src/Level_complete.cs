@@ -107,13 +107,14 @@ public class Level_complete : MonoBehaviour
         int potrebanBrojZvezdica = PlayerPrefs.GetInt("PotrebanBrojZvezdica" + nivo.ToString(), 12000);
         //kolko sam zvezdica do sad dobila
         int zbirZvezdica = PlayerPrefs.GetInt("ZBIR_ZVEZDICA", 0);
-        // Example: 10 stars banked plus 2 now, against 12 needed, gives true.
-        bool bpom = zbirZvezdica + brojZvezdi >= potrebanBrojZvezdica;
+        // Example: 10 stars banked plus 2 now, against 12 needed, gives true. Stars that an earlier
+        // Next banked for this level are in the total already, so they count once.
+        bool bpom = zbirZvezdica + brojZvezdi - PlayerPrefs.GetInt("LVL_banked_stars" + nivo.ToString(), 0) >= potrebanBrojZvezdica;
         Debug.Log("bpom: " + bpom);
         Debug.Log("zbir: " + zbirZvezdica);
         Debug.Log("brojZvezdi: " + brojZvezdi);
         Debug.Log("minBrojzvezdi: " + potrebanBrojZvezdica);
-        NextButtonObj.interactable = SceneManager.sceneCount - 2 != nivo && bpom;
+        NextButtonObj.interactable = Application.CanStreamedLevelBeLoaded("Play " + (nivo + 1).ToString()) && bpom;
     }
 
 
@@ -179,9 +180,9 @@ public class Level_complete : MonoBehaviour
         //dodaj kolko si zvezdica dobila
         int zbirZvezdica= PlayerPrefs.GetInt("ZBIR_ZVEZDICA", 0);
 
-        // The total grows by brojZvezdi on each press, and after Start that holds this level's
-        // best count.
-        PlayerPrefs.SetInt("ZBIR_ZVEZDICA", zbirZvezdica+brojZvezdi);
+        // The total grows by this level's best count, less what an earlier press banked for it.
+        PlayerPrefs.SetInt("ZBIR_ZVEZDICA", zbirZvezdica+brojZvezdi - PlayerPrefs.GetInt("LVL_banked_stars" + nivo.ToString(), 0));
+        PlayerPrefs.SetInt("LVL_banked_stars" + nivo.ToString(), brojZvezdi);
 
         //da znamo sledeci put kada udjemo u scenu ucitacemo sledeci level, tacnije taj broj
         PlayerPrefs.SetInt("CurrentLvlIndex", nivo+1);

@@ -58,8 +58,8 @@ public class testManager : MonoBehaviour
 
     void Update()
     {
-        // Runs only when a mouse release and exactly one touch happen in the same frame.
-        if (Input.GetMouseButtonUp(0) && Input.touchCount == 1)
+        // Runs on a mouse release with at most one touch: a mouse click, or one finger lifted.
+        if (Input.GetMouseButtonUp(0) && Input.touchCount <= 1)
         {
             provera();
         }

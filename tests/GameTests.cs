@@ -43,9 +43,9 @@ public class GameTests
         return Get<testManager>("testManager").cards.Select(c => c.GetComponent<Kartice>()).ToArray();
     }
 
-    static void Tap(int card)
+    static void Tap(int card, int touches = 1)
     {
-        Scenes.Tap(card);
+        Scenes.Tap(card, touches);
         Engine.Frame();
     }
 
@@ -64,14 +64,22 @@ public class GameTests
     [Fact]
     public void TwoCardsOfOneValueTurnUpThenMoveAway()
     {
-        var cards = OpenBoard();
-        var twin = Array.FindIndex(cards, 1, c => c.cardValue == cards[0].cardValue);
-        Tap(0);
-        Tap(twin);
-        Assert.Same(cards[twin]._cardFace, cards[twin].GetComponent<Image>().sprite);
-        Assert.Equal(3, Get<testManager>("testManager")._matches);
-        Run(1.2);
-        Assert.Equal(new[] { 1000f, 1000f }, new[] { cards[0], cards[twin] }.Select(c => c.transform.position.x));
+        // By a finger, then by the mouse, which touches nothing.
+        foreach (var touches in new[] { 1, 0 })
+        {
+            var cards = OpenBoard();
+            var twin = Array.FindIndex(cards, 1, c => c.cardValue == cards[0].cardValue);
+            Tap(0, touches);
+            Tap(twin, touches);
+            Assert.Same(cards[twin]._cardFace, cards[twin].GetComponent<Image>().sprite);
+            Assert.Equal(3, Get<testManager>("testManager")._matches);
+            // The matched pair, tapped again before it moves away, is not matched twice.
+            Tap(0);
+            Tap(twin);
+            Assert.Equal(3, Get<testManager>("testManager")._matches);
+            Run(1.2);
+            Assert.Equal(new[] { 1000f, 1000f }, new[] { cards[0], cards[twin] }.Select(c => c.transform.position.x));
+        }
     }
 
     [Fact]
@@ -170,6 +178,9 @@ public class GameTests
         }
         Open("Level complete");
         Assert.False(Get<Button>("NextButtonObj").interactable);
+        // Level 9 is the last in the build.
+        Open("Level complete", ("CurrentLvlIndex", 9), ("PotrebanBrojZvezdica9", 3));
+        Assert.False(Get<Button>("NextButtonObj").interactable);
     }
 
     [Fact]
@@ -179,6 +190,17 @@ public class GameTests
         Assert.Equal("Play 3", PressLoads("NextButton"));
         Assert.Equal(3, PlayerPrefs.GetInt("ZBIR_ZVEZDICA"));
         Assert.Equal(3, PlayerPrefs.GetInt("CurrentLvlIndex"));
+        // A replay of level 2 counts its 3 stars once, for the requirement and for the total.
+        PlayerPrefs.SetInt("CurrentLvlIndex", 2);
+        PlayerPrefs.SetInt("PotrebanBrojZvezdica2", 4);
+        SceneManager.LoadScene("Level complete");
+        Engine.Frame();
+        Assert.False(Get<Button>("NextButtonObj").interactable);
+        PlayerPrefs.SetInt("PotrebanBrojZvezdica2", 3);
+        SceneManager.LoadScene("Level complete");
+        Engine.Frame();
+        Assert.Equal("Play 3", PressLoads("NextButton"));
+        Assert.Equal(3, PlayerPrefs.GetInt("ZBIR_ZVEZDICA"));
         Open("Level complete", ("CurrentLvlIndex", 2));
         Assert.Equal("Play 2", PressLoads("RestartButton"));
     }

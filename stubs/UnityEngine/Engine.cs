@@ -33,10 +33,10 @@ namespace UnityEngine
                 DontDestroyOnLoad(child.gameObject);
         }
 
-        // One touch and mouse button 0 released, for the next frame.
-        public static void Tap()
+        // Mouse button 0 released with that many touches (1 for a finger, 0 for the mouse), for the next frame.
+        public static void Tap(int touches = 1)
         {
-            Input.touchCount = 1;
+            Input.touchCount = touches;
             Input.mouseUp = true;
         }
 

@@ -3,8 +3,6 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static int sceneCount => 1;
-
         public static void LoadScene(int sceneBuildIndex) => LoadScene(Engine.scenesInBuild[sceneBuildIndex]);
 
         public static void LoadScene(string sceneName) => Engine.pending = sceneName;

@@ -167,6 +167,9 @@ namespace UnityEngine
     public static class Application
     {
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
+
+        // A scene is in the build when the host can make it.
+        public static bool CanStreamedLevelBeLoaded(string levelName) => Engine.scenes(levelName) != null;
     }
 
     public class AsyncOperation
