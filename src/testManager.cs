@@ -100,10 +100,10 @@ public class testManager : MonoBehaviour
     void cardComparison(List<int> c)
     {
         Kartice.DO_NOT = true;
-        int lalala = 0;
+        int novoStanje = 0;
         if (cards[c[0]].GetComponent<Kartice>().cardValue == cards[c[1]].GetComponent<Kartice>().cardValue)
         {
-            lalala = 2;
+            novoStanje = 2;
             _matches--;
             Kartice.DO_NOT = false;
             for (int i = 0; i < 2; i++)
@@ -122,7 +122,7 @@ public class testManager : MonoBehaviour
         {
             // A match sets state 2 and a mismatch sets 0, so neither card counts as face-up on
             // later checks.
-            cards[c[i]].GetComponent<Kartice>().state = lalala;
+            cards[c[i]].GetComponent<Kartice>().state = novoStanje;
         }
     }
 }
