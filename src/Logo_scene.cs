@@ -31,10 +31,10 @@ public class Logo_scene : MonoBehaviour
 	}
 
 
-	IEnumerator LoadingScreen(int ime){
+	IEnumerator LoadingScreen(int indeks){
 
 
-		AsyncOperation async = SceneManager.LoadSceneAsync (ime);
+		AsyncOperation async = SceneManager.LoadSceneAsync (indeks);
 
 
 		while (!async.isDone) {
